@@ -31,6 +31,7 @@ namespace MimeLio
         }
 
         private static ConfigEntry<bool> _serverConfigLocked = null!;
+        private FileSystemWatcher watcher = null!;
         
         
         public void Awake()
@@ -313,7 +314,7 @@ namespace MimeLio
 
         private void SetupWatcher()
         {
-            FileSystemWatcher watcher = new FileSystemWatcher(BepInEx.Paths.ConfigPath, ConfigFileName);
+            watcher = new FileSystemWatcher(BepInEx.Paths.ConfigPath, ConfigFileName);
             watcher.Changed += ReadConfigValues;
             watcher.Created += ReadConfigValues;
             watcher.Renamed += ReadConfigValues;

@@ -67,6 +67,8 @@ namespace MimeLio.Tests
             Assert.Same(setting, synced.SourceConfig);
             Assert.True(synced.SynchronizedConfig);
 
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             File.WriteAllText(_loaded.ConfigFilePath, "[General]\nForce Server Config = maybe\n");
             WaitFor(() => _loaded.Log.ToString().Contains("[Error  :   MimeLio] There was an issue loading your quaririx.MimeLio.cfg"));
             Assert.True(setting.Value);
