@@ -18,7 +18,7 @@ namespace MimeLio
         private const string ModGUID = Author + "." + ModName;
         private static string ConfigFileName = ModGUID + ".cfg";
         private static string ConfigFileFullPath = BepInEx.Paths.ConfigPath + Path.DirectorySeparatorChar + ConfigFileName;
-        public static readonly ManualLogSource GPLogger =
+        public static readonly ManualLogSource MimeLioLogger =
             BepInEx.Logging.Logger.CreateLogSource(ModName);
         private readonly Harmony _harmony = new(ModGUID);
 
@@ -328,13 +328,13 @@ namespace MimeLio
             if (!File.Exists(ConfigFileFullPath)) return;
             try
             {
-                GPLogger.LogDebug("ReadConfigValues called");
+                MimeLioLogger.LogDebug("ReadConfigValues called");
                 Config.Reload();
             }
             catch
             {
-                GPLogger.LogError($"There was an issue loading your {ConfigFileName}");
-                GPLogger.LogError("Please check your config entries for spelling and format!");
+                MimeLioLogger.LogError($"There was an issue loading your {ConfigFileName}");
+                MimeLioLogger.LogError("Please check your config entries for spelling and format!");
             }
         }
         #region ConfigOptions
